@@ -87,6 +87,8 @@ public class Controlls : MonoBehaviour{
 		isBreakEnabled = false;
 		isDriveEnabled = true;
 		AudioListener.pause = false;
+		GameManager.Instance.pauseStatus = false;
+		GameManager.Instance.gameoverStatus = false;
 		GameManager.Instance.currentCamera=1;
 		SetCurrentCamera();
 		GameManager.Instance.numBoxes = 0;
@@ -128,8 +130,6 @@ public class Controlls : MonoBehaviour{
 		initialTime = Time.timeSinceLevelLoad;
 
 		GameManager.Instance.countingStatus = true;
-		GameManager.Instance.pauseStatus = false;
-		GameManager.Instance.gameoverStatus = false;
 		GameManager.Instance.startTimer = true;
 		NotificationEnabler ();
 		if (GameManager.Instance.currentLevel == 1)
