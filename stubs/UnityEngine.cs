@@ -146,7 +146,7 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t){
-			return new Vector3 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+			return new Vector3 (a.x * (1 - t) + b.x * t, a.y * (1 - t) + b.y * t, a.z * (1 - t) + b.z * t);
 		}
 
 		public override string ToString (){
