@@ -148,10 +148,6 @@ namespace UnityEngine {
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t){
 			return new Vector3 (a.x * (1 - t) + b.x * t, a.y * (1 - t) + b.y * t, a.z * (1 - t) + b.z * t);
 		}
-
-		public override string ToString (){
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	// Kept in memory: a new process is a fresh install.

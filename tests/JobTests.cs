@@ -227,12 +227,17 @@ public class JobTests {
 		Assert.False (Get ("BuyDialogBox").activeSelf);
 	}
 
-	[Fact]
-	public void PayingTheFineTakesFiveCoinsAndShowsTheCoinBar (){
+	// A child is hit with the given coins in hand: the other scripts raise the childKill flag.
+	static void HitAChild (int coins){
 		Playing ();
-		PlayerPrefs.SetInt ("Coins", 6);
+		PlayerPrefs.SetInt ("Coins", coins);
 		PlayerPrefs.SetInt ("childKill", 1);
 		Scene.Play (0.6f);
+	}
+
+	[Fact]
+	public void PayingTheFineTakesFiveCoinsAndShowsTheCoinBar (){
+		HitAChild (6);
 		Assert.Equal (0f, X ("ChilldKill"));
 		Assert.True (GameManager.Instance.pauseStatus);
 		Press ("payfine");
@@ -245,10 +250,7 @@ public class JobTests {
 
 	[Fact]
 	public void WithoutTheFineSkippingEndsTheGame (){
-		Playing ();
-		PlayerPrefs.SetInt ("Coins", 4);
-		PlayerPrefs.SetInt ("childKill", 1);
-		Scene.Play (0.6f);
+		HitAChild (4);
 		Press ("hideChildKil");
 		Scene.Play (0.6f);
 		Assert.Equal (-8f, X ("ChilldKill"));
