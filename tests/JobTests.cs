@@ -307,28 +307,25 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void ClosingHelpShowsTheLevelNoticeAgain (){
+	public void ClosingHelpShowsTheLevelNoticeUnlessOpenedFromSettings (){
 		Playing ();
-		Press ("showHelpScreen");
-		Scene.Play (0.6f);
-		Assert.Equal (0f, X ("HelpScreen"));
-		Press ("hideHelpScreen");
-		Scene.Play (0.6f);
-		Assert.Equal (-8f, X ("HelpScreen"));
-		Assert.Equal (0f, X ("LevelPre1"));
+		foreach (string open in new [] { "showHelpScreen", "showHelp" }) {
+			Press (open);
+			Scene.Play (0.6f);
+			Assert.Equal (0f, X ("HelpScreen"));
+			Press ("hideHelpScreen");
+			Scene.Play (0.6f);
+			Assert.Equal (-8f, X ("HelpScreen"));
+			Assert.Equal (open == "showHelp" ? -8f : 0f, X ("LevelPre1"));
+			Scene.Play (3);
+		}
 	}
 
 	[Fact]
-	public void HelpFromSettingsSkipsTheLevelNotice (){
+	public void SettingsDialogShowsAndHidesInTurn (){
 		Playing ();
 		Press ("settingDialog");
 		Assert.True (Get ("Setting_dialog").activeSelf);
-		Press ("showHelp");
-		Scene.Play (0.6f);
-		Assert.Equal (0f, X ("HelpScreen"));
-		Press ("hideHelpScreen");
-		Scene.Play (0.6f);
-		Assert.Equal (-8f, X ("LevelPre1"));
 		Press ("settingDialog");
 		Assert.False (Get ("Setting_dialog").activeSelf);
 		Press ("settingDialog");
