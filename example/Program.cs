@@ -49,16 +49,23 @@ public static class Scene {
 		Controlls.dashBoard = Objects ["DashBoard"];
 	}
 
+	// Loads the game scene, as the menu does, and plays its first frame.
+	public static void Load (){
+		Application.buildScene = Build;
+		Application.LoadLevel (1);
+		Application.PlayFrame (Frame);
+	}
+
 	public static void Play (float seconds){
 		for (int i = 0; i < Math.Round (seconds / Frame); i++)
 			Application.PlayFrame (Frame);
 	}
 
 	public static string Status (){
-		if (Controlls == null)
+		Controlls c = Controlls;
+		if (c == null)
 			return "scene " + Application.loadedLevel + " (the main menu) is not in this project: nothing to play";
 		GameManager gm = GameManager.Instance;
-		Controlls c = Controlls;
 		// Dialogs and notices are on screen when active at x = 0; the texts with the end dialog.
 		bool dialog = Objects ["DialogBox"].transform.position.x == 0;
 		IEnumerable<string> shown = offScreen.Concat (new [] { "Setting_dialog", "BuyDialogBox" }).Where (n => Objects [n].activeSelf && Objects [n].transform.position.x == 0)
@@ -78,9 +85,7 @@ public static class Program {
 	public static void Main (string[] args){
 		GameManager.Instance.currentLevel = args.Length > 0 ? int.Parse (args [0]) : 1;
 		GameManager.Instance.selectedMode = args.Length > 1 ? int.Parse (args [1]) : 2;
-		Application.buildScene = Scene.Build;
-		Application.LoadLevel (1);
-		Application.PlayFrame (Scene.Frame);
+		Scene.Load ();
 		Console.WriteLine (Scene.Status ());
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
@@ -89,7 +94,7 @@ public static class Program {
 				continue;
 			try {
 				if (w [0] == "wait")
-					Scene.Play (float.Parse (w [1], CultureInfo.InvariantCulture));
+					Scene.Play (Number (w [1]));
 				else if (w [0] == "move")
 					Scene.Objects [w [1]].transform.position = new Vector3 (Number (w [2]), Number (w [3]), Number (w [4]));
 				else if (w [0] == "pref")

@@ -6,9 +6,7 @@ using Xunit;
 public class JobTests {
 	static Controlls Load (int level = 1, int mode = 2){
 		GameManager.Instance = new GameManager { currentLevel = level, selectedMode = mode };
-		Application.buildScene = Scene.Build;
-		Application.LoadLevel (1);
-		Application.PlayFrame (Scene.Frame);
+		Scene.Load ();
 		return Scene.Controlls;
 	}
 
