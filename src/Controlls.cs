@@ -367,7 +367,7 @@ public class Controlls : MonoBehaviour{
 		GameManager.Instance.pauseStatus = false;
 		Time.timeScale = 1;
 		AudioListener.pause = false;
-		iTween.MoveTo (dialogBox, iTween.Hash ("position", new Vector3 (-8f, dialogBox.transform.position.y, dialogBox.transform.position.z), "easeType","islocal",true, iTween.EaseType.easeOutBounce, "time", 0.5f, "onComplete", "resetFinalDialog", "oncompletetarget", this.gameObject));
+		iTween.MoveTo (dialogBox, iTween.Hash ("position", new Vector3 (-8f, dialogBox.transform.position.y, dialogBox.transform.position.z), "islocal",true, "easeType", iTween.EaseType.easeOutBounce, "time", 0.5f, "onComplete", "resetFinalDialog", "oncompletetarget", this.gameObject));
 		GameObject.Destroy(GameObject.Find("ResettingObject").GetComponent("FinalSceneAds"));
 	}
 

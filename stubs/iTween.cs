@@ -12,11 +12,12 @@ public class iTween : MonoBehaviour {
 	Vector3 from, to;
 	float elapsed;
 
-	// Keys are matched case-insensitively, as "onComplete" and "oncomplete" are the same key.
+	// Keys are parameter names, matched case-insensitively, as "onComplete" and "oncomplete" are the
+	// same key.
 	public static Hashtable Hash (params object[] pairs){
 		Hashtable table = new Hashtable (StringComparer.OrdinalIgnoreCase);
 		for (int i = 0; i + 1 < pairs.Length; i += 2)
-			table [pairs [i]] = pairs [i + 1];
+			table [(string)pairs [i]] = pairs [i + 1];
 		return table;
 	}
 
