@@ -162,9 +162,12 @@ public class Controlls : MonoBehaviour{
 
 	public virtual void NotificationEnabler(){
 				if (GameManager.Instance.selectedMode == 1) {
-						// This runs after enableLevels, while the current level object is still
-						// active, so Find can still locate it before it is hidden.
-						GameObject.Find ("Level" + GameManager.Instance.currentLevel).SetActive (false);
+						// At Start this runs after enableLevels, while the current level object is
+						// still active, so Find can still locate it before it is hidden. Closing help
+						// calls this again, when the level is already hidden and Find returns null.
+						GameObject currentLevelObj = GameObject.Find ("Level" + GameManager.Instance.currentLevel);
+						if (currentLevelObj != null)
+								currentLevelObj.SetActive (false);
 						Debug.Log ("Free Mode");
 						return;
 				}
