@@ -7,9 +7,9 @@ public class Controlls : MonoBehaviour{
 	private GameObject setDialog;
 	private GameObject popup;
 	private GameObject notCoins;
-	private GameObject pruchaseSuccess;
+	private GameObject purchaseSuccess;
 	private GameObject dialogBox, buydialogBox, gameOverText, winText, pauseText, resumeBtnObj, gameStop;
-	private GameObject frontWheel, rareWheel;
+	private GameObject frontWheel, rearWheel;
 	private GameObject helpDialog1, helpScreen, nextLevelBtn;
 	private GameObject level;
 	private GameObject Car1onTrailer, Car2onTrailer, timerObject;
@@ -20,7 +20,7 @@ public class Controlls : MonoBehaviour{
 	private bool once;
 	private bool helpInSettings;
 	private int showSettings;
-	private bool InPallor;
+	private bool InParlour;
 	private bool speedZero;
 	private float initialTime;
 	private float childs;
@@ -48,11 +48,11 @@ public class Controlls : MonoBehaviour{
 		PlayerPrefs.SetInt ("Runout", 0);
 		PlayerPrefs.SetInt ("childcount", 0);
 		once = true;
-		pruchaseSuccess = GameObject.Find ("Success");
-		pruchaseSuccess.SetActive (false);
+		purchaseSuccess = GameObject.Find ("Success");
+		purchaseSuccess.SetActive (false);
 		notCoins = GameObject.Find ("NotEnoughCoins");
 		notCoins.SetActive (false);
-		InPallor = false;
+		InParlour = false;
 		// A FirstTime value of 0 means no value is stored yet, and only then are the starting 5
 		// coins and 0 ice creams granted. After that the key holds 2, so those values are set only
 		// once.
@@ -102,7 +102,7 @@ public class Controlls : MonoBehaviour{
 		winText = GameObject.Find ("WinText");
 		pauseText = GameObject.Find ("PauseText");
 		frontWheel = GameObject.Find ("Collider_Bottom");
-		rareWheel = GameObject.Find ("WheelRR");
+		rearWheel = GameObject.Find ("WheelRR");
 		helpDialog1 = GameObject.Find ("HelpDialog1");
 		nextLevelBtn = GameObject.Find ("NextButton");
 		helpScreen = GameObject.Find ("HelpScreen");
@@ -450,11 +450,11 @@ public virtual void NextBtn(){
 						gameWin ();
 				}
 				
-				// Entering the parlour collider opens the buy dialog once per visit. InPallor is
+				// Entering the parlour collider opens the buy dialog once per visit. InParlour is
 				// cleared below only after the front wheel leaves the collider.
-				if(GameObject.Find ("Collider_palor").collider.bounds.Contains (frontWheelPos) && !InPallor){
+				if(GameObject.Find ("Collider_palor").collider.bounds.Contains (frontWheelPos) && !InParlour){
 				speedZero = true;
-				InPallor = true;
+				InParlour = true;
 				buydialogBox.SetActive(true);
 				GameManager.Instance.isicecreamdialog = true;
 						// The wait is needed because speedZero damps velocity by 0.9 each frame in
@@ -469,7 +469,7 @@ public virtual void NextBtn(){
 						Time.timeScale = 0;
 			}
 				if(!GameObject.Find ("Collider_palor").collider.bounds.Contains (frontWheelPos)){
-						InPallor=false;
+						InParlour=false;
 				}
 
 		}
