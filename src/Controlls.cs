@@ -172,13 +172,11 @@ public class Controlls : MonoBehaviour{
 						return;
 				}
 
-				IEnumerator coroutine = showNotification (GameObject.Find ("LevelPre" + GameManager.Instance.currentLevel));
-				StartCoroutine (coroutine);
+				StartCoroutine (showNotification (GameObject.Find ("LevelPre" + GameManager.Instance.currentLevel)));
 
 	}
 
 	public virtual void Update (){
-		bool a = true;
 		// PlayerPrefs keys act as one-shot flags raised elsewhere. Each flag is reset before its
 		// dialog is shown so the dialog is shown only once.
 		if (PlayerPrefs.GetInt ("childKill") == 1) {
@@ -211,8 +209,7 @@ public class Controlls : MonoBehaviour{
 		// Only mode 2 runs task checks and the countdown, and a new CheckTaskCompletion coroutine
 		// is started on every frame. Mode 1 is the free mode, which has no level notification.
 		if (GameManager.Instance.selectedMode == 2) {
-						IEnumerator coroutine = CheckTaskCompletion ();
-						StartCoroutine (coroutine);
+						StartCoroutine (CheckTaskCompletion ());
 				}
 		// Game over fires only while countingStatus is true. gameOver clears that flag, so this
 		// does not repeat on the following frames.
@@ -230,7 +227,7 @@ public class Controlls : MonoBehaviour{
 											GameObject.Find ("FuelSound").audio.Play ();
 									}
 			}
-				if (speedZero == a) {
+				if (speedZero) {
 						PlayerObj.rigidbody.velocity = PlayerObj.rigidbody.velocity * 0.9f;
 				}
 	}
@@ -337,7 +334,6 @@ public class Controlls : MonoBehaviour{
 		}
 	
 	public virtual void showDialog (){
-			bool bm = true;
 				if (gameStatus == "gameover") {
 						winText.SetActive (false);
 						pauseText.SetActive (false);
@@ -352,7 +348,7 @@ public class Controlls : MonoBehaviour{
 						gameOverText.SetActive (false);
 						nextLevelBtn.SetActive (false);
 				}
-				else if (GameManager.Instance.childKill == bm){
+				else if (GameManager.Instance.childKill){
 					winText.SetActive (false);
 					pauseText.SetActive (false);
 					resumeBtnObj.SetActive (false);
@@ -475,15 +471,14 @@ public virtual void NextBtn(){
 		}
 
 public virtual bool isGamePaused (){
-		return (GameManager.Instance.pauseStatus || GameManager.Instance.gameoverStatus)?true:false;
+		return GameManager.Instance.pauseStatus || GameManager.Instance.gameoverStatus;
 				}
 
 public virtual void loadCars(int num){
 		Debug.Log ("LoadCar");
 		GameObject.Find("Luguage").SetActive(false);
 		GameManager.Instance.numBoxes = 0;
-		IEnumerator coroutine = showNotification (GameObject.Find ("Loaded"));
-		StartCoroutine (coroutine);
+		StartCoroutine (showNotification (GameObject.Find ("Loaded")));
 		GameObject.Find ("BoxSound").audio.Play ();
 }
 
