@@ -318,12 +318,12 @@ public class Controlls : MonoBehaviour{
 		// currentLevel is advanced at the moment of winning, which is why replayBtn steps it back
 		// by one when the status is "win".
 		GameManager.Instance.currentLevel = GameManager.Instance.currentLevel+1;
-		int x = PlayerPrefs.GetInt ("trackcounter", 0);
+		int unlockedTracks = PlayerPrefs.GetInt ("trackcounter", 0);
 		// The unlocked-track counter only grows, by one per win and never past 10, and only when
 		// the new level is beyond it. Replaying an earlier level unlocks nothing.
-		if (x < 10 && GameManager.Instance.currentLevel > x) {
-			x = x+1;
-			PlayerPrefs.SetInt("trackcounter", x);
+		if (unlockedTracks < 10 && GameManager.Instance.currentLevel > unlockedTracks) {
+			unlockedTracks = unlockedTracks+1;
+			PlayerPrefs.SetInt("trackcounter", unlockedTracks);
 				}
 		}
 	
