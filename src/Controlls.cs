@@ -155,7 +155,7 @@ public class Controlls : MonoBehaviour{
 		// Each of the level's children is given an equal share of the 230-second budget, e.g.
 		// level 1 has 3 children, so 230/3 ≈ 76.7 per child. An unmatched currentLevel leaves
 		// childs at 0 and the division yields infinity.
-		GameManager.Instance.life = 230f/childs;
+		GameManager.Instance.life = lapTime/childs;
 		GameManager.Instance.vanMove = 2f / childs;
 				
 		}
